@@ -154,7 +154,7 @@ public class DebugWindow : MonoBehaviour {
 			lastFps = fps;
 			fps = 0;
 
-			// The first finished second seeds avg, max and min; later seconds accumulate into sum.
+			// The first finished second seeds sum, avg, max and min; later seconds add to sum.
 			if ( checksec > 0 )
 			{
 				sum += lastFps;
@@ -173,6 +173,7 @@ public class DebugWindow : MonoBehaviour {
 			else
 			{
 				checksec++;
+				sum = lastFps;
 				avg = lastFps ;
 				max = lastFps;
 				min = lastFps;

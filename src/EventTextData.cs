@@ -1,0 +1,2 @@
+public class EventTextData : MasterData<EventTextData> {
+}
