@@ -232,7 +232,7 @@ namespace UnityEngine {
 
 		// a clean scene: every object goes, kept ones too
 		public static void Clear () {
-			GameObject.all.ToArray ().ToList ().ForEach (Object.Destroy);
+			GameObject.all.ToList ().ForEach (Object.Destroy);
 			routines.Clear ();
 			Application.targetFrameRate = -1;
 			SceneManagement.SceneManager.loadedScene = null;
@@ -272,8 +272,8 @@ namespace UnityEngine {
 		// blank placeholder prefab carrying the project's MonoBehaviour of that name, if there is one
 		public static T Load<T> (string path) where T : Object {
 			Object asset = null;
-			string file = Path.Combine (AppContext.BaseDirectory, "Resources", path + ".json");
 			if (typeof (T) == typeof (TextAsset)) {
+				string file = Path.Combine (AppContext.BaseDirectory, "Resources", path + ".json");
 				if (File.Exists (file)) asset = new TextAsset { text = File.ReadAllText (file) };
 			} else if (typeof (T) == typeof (AudioClip)) {
 				asset = new AudioClip ();
