@@ -40,6 +40,7 @@ public class Screenshot : MonoBehaviour {
 
 	IEnumerator WaitForHideTest(){
 		yield return null;
+		Capturing = false;
 	}
 
 	public void SSStart (bool paramAfterReviewDialog = false) {
