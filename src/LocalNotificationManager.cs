@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 public class LocalNotificationManager : MonoBehaviour {
 	private const int maxNotification = 100;
@@ -102,13 +101,10 @@ public class LocalNotificationManager : MonoBehaviour {
 		labelSeq++;
 		
 		if (labelSeq < LocalNotificationManager.maxNotification) {
-			int id = labelSeq;
 			string title = "いつ死にますか";
-			string message = text;
-			TimeSpan interval = new TimeSpan(0, 0, 0);
 			// The delay is converted from seconds to milliseconds for setDelay.
 			setsec *= 1000;
-			builder = new Area730.Notifications.NotificationBuilder (id, title, message);
+			builder = new Area730.Notifications.NotificationBuilder (labelSeq, title, text);
 			builder.setAlertOnlyOnce(true)
 				.setDelay(setsec)
 				.setSmallIcon ("icon_144")
