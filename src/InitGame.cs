@@ -12,7 +12,7 @@ public class InitGame : MonoBehaviour {
 	public Text startButtonText;		// 点滅型テキスト用
 	public Transform uiroot;
 	public GameObject frontFade;
-	private Coroutine frashing;
+	private Coroutine flashing;
 
 	void Awake ( )
 	{
@@ -87,7 +87,7 @@ public class InitGame : MonoBehaviour {
 	void InitEnd ( ) {
 		startButtonText.text = "点击开始";
 		startButton.enabled = true;
-		frashing = StartCoroutine (Flashing ());
+		flashing = StartCoroutine (Flashing ());
 		Debug.Log (this.name + "：初期化完了！！");
 	}
 
@@ -102,7 +102,7 @@ public class InitGame : MonoBehaviour {
 	public void OnClicKStartButton ( ) {
 		SEManager.Play ("se_shock");
 		// The blink coroutine is stopped so it cannot keep toggling the hidden button text.
-		StopCoroutine (frashing);
+		StopCoroutine (flashing);
 		startButton.gameObject.SetActive (false);
 		StartCoroutine ( OnClickStartButtonCoroutine ( ) );
 	}
