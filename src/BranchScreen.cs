@@ -66,24 +66,24 @@ public class BranchScreen : MonoBehaviour {
 
 	public void OnTapSelectButton1(){
 		UserData.instance.data.scene = textManageData.to1;
-		StartCoroutine (PushedBottomAnime (1));
+		StartCoroutine (PushedButtonAnime (1));
 	}
 
 	public void OnTapSelectButton2(){
 		UserData.instance.data.scene = textManageData.to2;
-		StartCoroutine (PushedBottomAnime (2));
+		StartCoroutine (PushedButtonAnime (2));
 	}
 
 	public void OnTapSelectButton3(){
 		UserData.instance.data.scene = textManageData.to3;
-		StartCoroutine (PushedBottomAnime (3));
+		StartCoroutine (PushedButtonAnime (3));
 	}
 
 	/// <summary>
 	/// Takes a 1-based choice; the picked button blinks by toggling every 0.1 s for about 0.7 s
 	/// while the others are hidden, then the scene loads.
 	/// </summary>
-	IEnumerator PushedBottomAnime(int selected){
+	IEnumerator PushedButtonAnime(int selected){
 		selected--;
 		float count = 0;
 		foreach (GameObject button in buttons) {
@@ -94,12 +94,12 @@ public class BranchScreen : MonoBehaviour {
 			}
 			count++;
 		}
-		bool Reversible = false;
+		bool visible = false;
 		count = 0;
 		float interval = 0.1f;
 		while (count < 0.7f) {
-			Reversible = !Reversible;
-			buttons[selected].SetActive(Reversible);
+			visible = !visible;
+			buttons[selected].SetActive(visible);
 			yield return new WaitForSeconds(interval);
 			count+=interval;
         }
